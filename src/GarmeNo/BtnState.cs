@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace GarmeNo
+{
+  [ComVisible(false)]
+  public enum BtnState
+  {
+    Inactive = 0,
+    Normal = 1,
+    MouseOver = 2,
+    Pushed = 3,
+  }
+}

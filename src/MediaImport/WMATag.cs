@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace MediaImport
+{
+	/// <summary>
+	/// Summary description for WMATag.
+	/// </summary>
+	[Serializable()] 
+	[ComVisible(false)]
+	public class WMATag:Tag
+	{
+		#region fields
+		string copyright="";
+		#endregion
+		#region get/set
+		public string Copyright
+		{
+			get
+			{
+				return copyright;
+			}
+			set
+			{
+				copyright=value;
+			}
+		}
+		#endregion
+
+		public WMATag()
+		{
+		}
+
+		public override void EraseTag()
+		{
+			base.EraseTag ();
+		}
+	}
+}

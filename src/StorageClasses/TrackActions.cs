@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using MediaImport;
+
+namespace StorageClasses
+{
+    /// <summary>
+    /// Default editor actions
+    /// </summary>
+    internal delegate void EditActions();
+}
