@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml;
 
-using GarmeNo.StorageClasses;
+using StorageClasses;
 using MediaImport;
 
 
@@ -553,11 +553,11 @@ namespace GarmeNo
                                                     // A missing Source attribute concatenates as
                                                     // nothing, giving the skin directory itself, for
                                                     // which File.Exists is false.
-                                                    if ((navPath == "") || !File.Exists(xmlSkinDir + '\\' + navPath)) break;
+                                                    if ((navPath == "") || !File.Exists(xmlSkinDir + Path.DirectorySeparatorChar + navPath)) break;
 
                                                     try
                                                     {
-                                                        Bitmap tbBitmap = new Bitmap(xmlSkinDir + '\\' + navPath);
+                                                        Bitmap tbBitmap = new Bitmap(xmlSkinDir + Path.DirectorySeparatorChar + navPath);
 
                                                         if (tbBitmap == null) break;
 
@@ -582,9 +582,9 @@ namespace GarmeNo
                                     // image once the whole file is read.
                                     case "Dialog":  navPath = SkinReader.GetAttribute("Source");
 
-                                                    if ((navPath != "") && File.Exists(xmlSkinDir + '\\' + navPath))
+                                                    if ((navPath != "") && File.Exists(xmlSkinDir + Path.DirectorySeparatorChar + navPath))
                                                     {
-                                                        SkinInfo.CurrentSkin.DialogImageFileName = xmlSkinDir + '\\' + navPath;
+                                                        SkinInfo.CurrentSkin.DialogImageFileName = xmlSkinDir + Path.DirectorySeparatorChar + navPath;
                                                     }
                                                     break;
 
@@ -595,11 +595,11 @@ namespace GarmeNo
                                     // year, 6 artist, 7 user playlists.
                                     case "List":    navPath = SkinReader.GetAttribute("Source");
 
-                                                    if ((navPath != string.Empty) && File.Exists(xmlSkinDir + '\\' + navPath))
+                                                    if ((navPath != string.Empty) && File.Exists(xmlSkinDir + Path.DirectorySeparatorChar + navPath))
                                                     {
                                                         try
                                                         {
-                                                            Bitmap tbBitmap = new Bitmap(xmlSkinDir + '\\' + navPath);
+                                                            Bitmap tbBitmap = new Bitmap(xmlSkinDir + Path.DirectorySeparatorChar + navPath);
 
                                                             if (tbBitmap == null) break;
 

@@ -11,7 +11,7 @@ namespace MediaImport
         /// <summary>
         /// Flags enum: None is zero so it can stand for no tag kind, and MM takes the lowest bit.
         /// </summary>
-        MM = 0x01, None = 0x00
+        MM = 0x01, None = 0x00, ID3v1 = 0x02
     }
 
     ///<summary>

@@ -23,6 +23,8 @@ namespace StorageClasses
         /// <summary>
         /// The library modes take bits above the grouping bits so they never overlap them.
         /// </summary>
-        _FULL_MUSIC_COLLECTION = 0x20
+        _FULL_MUSIC_COLLECTION = 0x20,
+        // Lists that storage builds from the library (All Music and the By lists)
+        _SYSTEM_GENERATED = 0x40
     }
 }
