@@ -3129,7 +3129,8 @@ namespace GarmeNo
                 {
                     if (playListView.SelectedIndices.Count == 0) return;
 
-                    foreach (int idx in playListView.SelectedIndices)
+                    // A copy: deselecting changes the collection, which Mono enumerates live.
+                    foreach (int idx in new System.Collections.ArrayList(playListView.SelectedIndices))
                         GetItem(idx).Selected = false;
                 }
 
@@ -3138,7 +3139,7 @@ namespace GarmeNo
                     if (playListView.SelectedIndices.Count != 0)
                     {
 
-                        foreach (int idx in playListView.SelectedIndices)
+                        foreach (int idx in new System.Collections.ArrayList(playListView.SelectedIndices))
                         {
                             ListViewItem temp = GetItem(idx);
 

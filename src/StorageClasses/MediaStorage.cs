@@ -37,6 +37,8 @@ namespace StorageClasses
     public MediaStorage(Dictionary<string, AudioFile> storage)
     {
       library = storage;
+      // BinaryFormatter gives FileInfo back unread; under Mono it then reports the file missing.
+      foreach (AudioFile af in library.Values) af.AFileInfo.Refresh();
       Rebuild(true, true);
       ActivatePL("Default", PlayListMode._USER_DEFINED);
     }
