@@ -144,7 +144,10 @@ namespace StorageClasses
       if (mode == PlayListMode._USER_DEFINED)
         foreach (PLinfo pl in userPLs) names.Add(pl.Name);
       else if (byLists.ContainsKey(mode))
-        names.AddRange(byLists[mode].Keys);
+      {
+        foreach (PLinfo pl in byLists[mode].Values)
+          if (pl.ItemsCount > 0) names.Add(pl.Name);
+      }
       else
         return null;
 
