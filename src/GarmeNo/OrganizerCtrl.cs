@@ -1254,17 +1254,21 @@ namespace GarmeNo
                 /// </summary>
                 public void Mark()
                 {
+                    // Unmarking reselects the active row, which Mono reports as a selection change
+                    // that resets toPlayItemIdx, so the row to mark is taken first.
+                    int toPlay = this.toPlayItemIdx;
+
                     if (this.originalView != null)
                     {
                         this.UnMarkPlayingItem();
                     }
 
-                    if (toPlayItemIdx < 0) return;
+                    if (toPlay < 0) return;
 
-                    this.nowPlayingItem = GetItem(toPlayItemIdx);
+                    this.nowPlayingItem = GetItem(toPlay);
                     this.MarkPlayingItem();
 
-                    this.nowPlayingTrackIdx = this.toPlayItemIdx;
+                    this.nowPlayingTrackIdx = toPlay;
                 }
 
                 /// <summary>
