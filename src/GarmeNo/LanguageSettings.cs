@@ -33,9 +33,8 @@ namespace GarmeNo
 				for(int i = 2201; i < 2328; i++) {
 					if(InteropHelper.GetSkinString(i, tempBuffer) != 0) {
 						returnStr = InteropHelper.CharPtrToString(tempBuffer);
-						// Add throws on a duplicate key, so calling this twice reports an error
-						// and leaves DictLoaded unchanged.
-						localDict.Add((StringIDs)i, returnStr);
+						// A later control in the same process loads the same strings again.
+						localDict[(StringIDs)i] = returnStr;
 					}
 				}
 				Marshal.FreeHGlobal(tempBuffer);

@@ -2150,6 +2150,7 @@ namespace GarmeNo
                         if ((e.Label.IndexOfAny(new char[] { '@', '.', ',', '!' }) == -1) && (!libraryTreeView.Nodes["My Playlists"].Nodes.ContainsKey(e.Label)))
                         {
                             this.SC.RenameCurPL(e.Label);
+                            e.Node.Name = e.Label;
                             e.Node.EndEdit(false);
                         }
                         else
@@ -2217,7 +2218,12 @@ namespace GarmeNo
                         if (this.SC.DeletePlayList(temp.Text, (PlayListMode)temp.Tag))
                         {
                             this.libraryTreeView.SelectedNode = temp.PrevVisibleNode;
-                            this.libraryTreeView.Nodes.Remove(temp);
+                            temp.Remove();
+
+                            // Storage made another playlist current; when that is the node now
+                            // selected, AfterSelect found its name current and did not switch.
+                            TreeNode selected = this.libraryTreeView.SelectedNode;
+                            if (selected.Text == this.SC.GetCurPlName()) this.SwitchPL(selected.Text, (PlayListMode)selected.Tag);
                         }
                     }
                 }
