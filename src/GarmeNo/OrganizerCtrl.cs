@@ -1124,7 +1124,7 @@ namespace GarmeNo
                         {
                             Random rand = new Random();
 
-                            toPlayItemIdx = rand.Next(0, this.playListView.VirtualListSize - 1);
+                            toPlayItemIdx = rand.Next(0, this.playListView.VirtualListSize);
                             playbackInf.Add(toPlayItemIdx);
                             playbackInt = playbackInf.Count - 1;
                         }
@@ -1185,7 +1185,7 @@ namespace GarmeNo
                         {
                             Random rand = new Random();
 
-                            toPlayItemIdx = rand.Next(0, this.playListView.VirtualListSize - 1);
+                            toPlayItemIdx = rand.Next(0, this.playListView.VirtualListSize);
                         }
                         else
                         {
@@ -2012,7 +2012,7 @@ namespace GarmeNo
             /// </summary>
             private void findObjectToolStripMenuItem_Click(object sender, EventArgs e)
             {
-                Process.Start("Explorer", "/select,\"" + this.SC.GetItemInfo(this.playListView.FocusedItem.Index).AFileInfo.FullName + "\"");
+                Process.Start("Explorer", "/select,\"" + this.GetItemInfo(this.playListView.FocusedItem.Index).AFileInfo.FullName + "\"");
             }
 
             /// <summary>
@@ -2313,6 +2313,8 @@ namespace GarmeNo
             {
                 this.playListView.VirtualListSize = 0;
                 this.SC.RemoveDead();
+                RefreshCatalog();
+                this.isLibraryChanged = true;
                 RefreshList();
             }
 

@@ -117,7 +117,7 @@ namespace StorageClasses
 
           if (af != null)
           {
-            mediaDB.InsertFile(af, pos);
+            mediaDB.InsertFile(af, pos++);
           }
           progressChanged(new ProgressChangedEventArgs(100 * i++ / paths.Length, "Adding files to playlist"));
         }

@@ -17,10 +17,11 @@ namespace GarmeNo.Tests
 
     public void Dispose()
     {
-      Assert.Empty(OrganizerHost.Errors);
+      int errors = OrganizerHost.Errors.Count;
       host.Dispose();
       OrganizerHost.CleanAppData();
       Directory.Delete(dir, true);
+      Assert.Equal(0, errors);
     }
 
     private string[] ThreeTracks()

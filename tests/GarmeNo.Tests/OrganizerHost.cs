@@ -141,9 +141,10 @@ namespace GarmeNo.Tests
 
     internal void SelectRows(params int[] rows)
     {
+      // As a click does: the row is focused before it is selected, so the control reads it.
       foreach (int i in Enumerable.Range(0, List.VirtualListSize)) List.Items[i].Selected = false;
-      foreach (int i in rows) List.Items[i].Selected = true;
       if (rows.Length > 0) List.Items[rows[0]].Focused = true;
+      foreach (int i in rows) List.Items[i].Selected = true;
       Pump();
     }
 
