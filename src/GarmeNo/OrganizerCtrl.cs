@@ -342,6 +342,10 @@ namespace GarmeNo
 
                     ShowPanels();
 
+                    // Mono sizes a toolbar text box by its text, which leaves the empty filter box
+                    // 0 pixels wide.
+                    this.searchRequestTB.TextBox.MinimumSize = this.searchRequestTB.Size;
+
                     this.playListView.SortMgr.SetStorage(this.SC);
 
                     // The list is filled first, then the All Music children, then the user
@@ -2065,7 +2069,7 @@ namespace GarmeNo
                 // An empty box leaves filter mode and shows the whole current playlist again.
                 if (this.searchRequestTB.Text == "")
                 {
-                    this.filterEnabled = false;
+                    this.FilterEnabled = false;
                     this.tempStorage = null;
                     this.tempListLength = 0;
                     this.playListView.VirtualListSize = this.SC.GetPlayListIndexCount();

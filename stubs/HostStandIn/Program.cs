@@ -39,9 +39,11 @@ namespace HostStandIn
         {
             this.skinPath = skinPath;
             Text = "Host stand-in";
-            ClientSize = new Size(960, 600);
 
             var control = new GarmeNo.OrganizerCtrl { Dock = DockStyle.Fill };
+            // The control keeps its designer size: its splitter scales with it, and the saved
+            // splitter position would grow at every start in a larger window.
+            Size organizerSize = control.Size;
             organizer = control;
 
             var bar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = false, Padding = new Padding(2) };
@@ -59,6 +61,7 @@ namespace HostStandIn
             Controls.Add(control);
             Controls.Add(bar);
             Controls.Add(nowPlaying);
+            ClientSize = new Size(organizerSize.Width, organizerSize.Height + bar.PreferredSize.Height + nowPlaying.Height);
 
             playTrackHandler = OnPlayTrack;
             SetPlayTrackHandler(playTrackHandler);

@@ -338,6 +338,10 @@ namespace GarmeNo.Tests
       Assert.Equal(new[] { "Alpha", "Gamma" }, host.Titles());
       ClickColumn(1);
       Assert.Equal(new[] { "Gamma", "Alpha" }, host.Titles());
+      host.Get<ToolStripTextBox>("searchRequestTB").Text = "";
+      OrganizerHost.Pump();
+      ClickColumn(7);
+      Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, host.Titles());
     }
   }
 }
