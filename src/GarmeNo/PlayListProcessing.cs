@@ -77,6 +77,7 @@ namespace StorageClasses
           if (plMode == PlayListMode._SYSTEM_GENERATED)
             newAF.SetLoaded();
         }
+        else return; // already listed: nothing to count
       }
       else
       {
@@ -99,6 +100,7 @@ namespace StorageClasses
           if (plMode == PlayListMode._SYSTEM_GENERATED)
             newAF.SetLoaded();
         }
+        else return; // already listed: nothing to count
       }
       else
       {

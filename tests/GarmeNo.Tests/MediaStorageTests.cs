@@ -49,6 +49,7 @@ namespace GarmeNo.Tests
       db.AddFile(ann); db.AddFile(bob); db.AddFile(anon); db.AddFile(ann);
 
       Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Titles("Default", PlayListMode._USER_DEFINED));
+      Assert.Equal(6, db.GetCurrentPL().GetInfo().length);
       Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Titles("ALL_MUSIC_COL", PlayListMode._FULL_MUSIC_COLLECTION));
       Assert.Equal(new[] { "Ann", "Bob" }, db.GetPLListFromDB(PlayListMode._ARTISTS));
       Assert.Equal(new[] { "Alpha", "Beta" }, Titles("First", PlayListMode._ALBUMS));
