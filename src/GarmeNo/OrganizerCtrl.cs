@@ -937,17 +937,18 @@ namespace GarmeNo
                             return;
 
                         if (plm == PlayListMode._USER_DEFINED)
-                            this.SC.RemoveItems(selectedIndexCollection);
+                            this.SC.RemoveItems(this.PlayListRows(selectedIndexCollection));
                         else
                         {
-                            SC.DisappearItemsFromDBLists(selectedIndexCollection);
+                            SC.DisappearItemsFromDBLists(this.PlayListRows(selectedIndexCollection));
                             this.RefreshCatalog();
 
                         }
 
 
                         this.ClearCache();
-                        this.playListView.VirtualListSize = SC.GetPlayListIndexCount();
+                        if (this.filterEnabled) this.searchRequestTB_TextChanged(this, EventArgs.Empty);
+                        this.playListView.VirtualListSize = this.GetPlayListIndexCount();
                         this.playListView.Refresh();
 
                         this.DeselectAllItemsExceptFocused();
@@ -1774,6 +1775,20 @@ namespace GarmeNo
                 }
             }
                         
+            /// <summary>
+            /// The selected rows as the current playlist numbers them, in ascending order; in filter
+            /// mode the list shows tempStorage, whose row numbers differ.
+            /// </summary>
+            private System.Collections.IList PlayListRows(ListView.SelectedIndexCollection selected)
+            {
+                if (!this.filterEnabled) return selected;
+
+                List<int> rows = new List<int>();
+                foreach (int idx in selected) rows.Add(this.SC.LVCollection.IndexOf(this.tempStorage[idx]));
+                rows.Sort();
+                return rows;
+            }
+
             private int GetPlayListIndexCount()
             {
                 if (!this.filterEnabled)
@@ -1807,7 +1822,8 @@ namespace GarmeNo
             {
                 try
                 {
-                    this.SC.CropItems(this.playListView.SelectedIndices);
+                    this.SC.CropItems(this.PlayListRows(this.playListView.SelectedIndices));
+                    if (this.filterEnabled) this.searchRequestTB_TextChanged(this, EventArgs.Empty);
                     this.RefreshList();
                 }
                 catch(Exception ee)

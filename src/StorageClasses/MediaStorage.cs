@@ -246,7 +246,7 @@ namespace StorageClasses
       current.RemoveAt(i);
     }
 
-    internal void CropIntCol(ListView.SelectedIndexCollection selected)
+    internal void CropIntCol(System.Collections.IList selected)
     {
       for (int i = current.ItemsCount - 1; i >= 0; i--)
       {

@@ -167,15 +167,15 @@ namespace StorageClasses
         return mediaDB.PlExists(p, mode);
       }
 
-      internal void RemoveItems(ListView.SelectedIndexCollection selectedIndexCollection)
+      internal void RemoveItems(System.Collections.IList selectedIndexCollection)
       {
         for(int i = selectedIndexCollection.Count; i>0; i--)
         {
-          mediaDB.RemoveAt(selectedIndexCollection[i-1]);
+          mediaDB.RemoveAt((int)selectedIndexCollection[i-1]);
         }
       }
 
-      internal void CropItems(ListView.SelectedIndexCollection selectedIndexCollection)
+      internal void CropItems(System.Collections.IList selectedIndexCollection)
       {
         mediaDB.CropIntCol(selectedIndexCollection);
       }
@@ -470,11 +470,11 @@ namespace StorageClasses
         mediaDB.ReClassifyDB(unhide);
       }
 
-      internal void DisappearItemsFromDBLists(ListView.SelectedIndexCollection selectedIndexCollection)
+      internal void DisappearItemsFromDBLists(System.Collections.IList selectedIndexCollection)
       {
         for (int i = selectedIndexCollection.Count; i > 0; i--)
         {
-          mediaDB.HideItem(selectedIndexCollection[i - 1]);
+          mediaDB.HideItem((int)selectedIndexCollection[i - 1]);
         }
         ReClassifyDB(false);
       }

@@ -87,6 +87,23 @@ namespace GarmeNo.Tests
     }
 
     [Fact]
+    public void Job15_16_DeleteAndCropWhileFilteredTakeTheShownTracks()
+    {
+      AddThree();
+      Filter("ann");
+      host.SelectRows(1);
+      host.Click("removeToolStripMenuItem");
+      Assert.Equal(new[] { "Alpha" }, host.Titles());
+      Filter("");
+      Assert.Equal(new[] { "Alpha", "Beta" }, host.Titles());
+      Filter("a");
+      host.SelectRows(1);
+      host.Click("cropToolStripMenuItem");
+      Filter("");
+      Assert.Equal(new[] { "Beta" }, host.Titles());
+    }
+
+    [Fact]
     public void Job16_CropClearAndRefreshList()
     {
       AddThree();
