@@ -2088,6 +2088,7 @@ namespace GarmeNo
                     this.FilterEnabled = false;
                     this.tempStorage = null;
                     this.tempListLength = 0;
+                    this.ClearCache();
                     this.playListView.VirtualListSize = this.SC.GetPlayListIndexCount();
 
                     this.playListView.Refresh();
