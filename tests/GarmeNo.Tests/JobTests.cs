@@ -17,11 +17,7 @@ namespace GarmeNo.Tests
 
     public void Dispose()
     {
-      int errors = OrganizerHost.Errors.Count;
-      host.Dispose();
-      OrganizerHost.CleanAppData();
-      Directory.Delete(dir, true);
-      Assert.Equal(0, errors);
+      host.End(dir);
     }
 
     private string[] ThreeTracks()

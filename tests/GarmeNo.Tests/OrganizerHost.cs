@@ -153,6 +153,19 @@ namespace GarmeNo.Tests
       return Enumerable.Range(0, List.VirtualListSize).Select(i => List.Items[i].SubItems[1].Text).ToList();
     }
 
+    /// <summary>
+    /// Ends a test: closes the control first, so a failing test leaves no form behind, removes the
+    /// data folder and the test's files, then fails on any exception the control's handlers threw.
+    /// </summary>
+    internal void End(string testDir)
+    {
+      List<Exception> errors = Errors.ToList();
+      Dispose();
+      CleanAppData();
+      Directory.Delete(testDir, true);
+      Assert.Empty(errors);
+    }
+
     public void Dispose()
     {
       closer.Stop();

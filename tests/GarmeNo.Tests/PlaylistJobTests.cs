@@ -21,10 +21,7 @@ namespace GarmeNo.Tests
 
     public void Dispose()
     {
-      Assert.Empty(OrganizerHost.Errors);
-      host.Dispose();
-      OrganizerHost.CleanAppData();
-      Directory.Delete(dir, true);
+      host.End(dir);
     }
 
     private string A { get { return Track("a.mp3", "Alpha", "Ann", 2001, 3); } }

@@ -36,12 +36,7 @@ namespace GarmeNo.Tests
     {
       SetPlayTrackHandler(null);
       playHandler = null;
-      // Cleaned up before asserting, so a failed test leaves no form behind for the next ones.
-      List<Exception> errors = OrganizerHost.Errors.ToList();
-      host.Dispose();
-      OrganizerHost.CleanAppData();
-      Directory.Delete(dir, true);
-      Assert.Empty(errors);
+      host.End(dir);
     }
 
     private string[] ThreeTracks() => new[] {
