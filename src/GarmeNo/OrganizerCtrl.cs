@@ -218,7 +218,6 @@ namespace GarmeNo
                         refreshToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_REFRESH);
                         reloadToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_RELOAD);
                         removeDeadEntriesToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_REMDEDENT);
-                        clearDatabaseToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_REFRESH);
                         addFilesToolStripMenuItem1.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_ADDFLS);
                         addFoldersToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_ADDDIR);
                         addFolderToolStripMenuItem.Text = LanguageSettings.GetLangString(StringIDs.IDS_AVO_ADDDIR);
