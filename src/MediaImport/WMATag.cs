@@ -18,11 +18,11 @@ namespace MediaImport
 		{
 			get
 			{
-				return copyright;
+				return base.Copyright;
 			}
 			set
 			{
-				copyright=value;
+				base.Copyright=value;
 			}
 		}
 		#endregion

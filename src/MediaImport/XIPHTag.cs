@@ -79,11 +79,11 @@ namespace MediaImport
 		{
 			get
 			{
-				return copyright;
+				return base.Copyright;
 			}
 			set
 			{
-				copyright=value;
+				base.Copyright=value;
 			}
 		}
 		public string License
@@ -180,11 +180,11 @@ namespace MediaImport
 		{
 			get
 			{
-				return channels;
+				return (byte)base.Channels;
 			}
 			set
 			{
-				channels=value;
+				base.Channels=value;
 			}
 		}
 		

@@ -38,10 +38,10 @@ namespace MyDebug
 			int secDelta, milisecDelta;
 			DateTime ts = DateTime.Now;
 
-			// Only the seconds fields are compared. For example, 10.900 to 12.100 gives 2*1000 +
-			// (100-900) = 1200 ms, and a negative seconds delta returns "bad".
-			secDelta = ts.Second - dt.Second;
-			milisecDelta = DateTime.Now.Millisecond - dt.Millisecond;
+			// Whole seconds are counted from the start, across minutes. For example, 10.900 to
+			// 12.100 gives 2*1000 + (100-900) = 1200 ms, and a negative seconds delta returns "bad".
+			secDelta = (int)(ts.Ticks / TimeSpan.TicksPerSecond - dt.Ticks / TimeSpan.TicksPerSecond);
+			milisecDelta = ts.Millisecond - dt.Millisecond;
 
 			if (secDelta == 0)
 				return milisecDelta.ToString();
@@ -60,16 +60,15 @@ namespace MyDebug
 			int secDelta;
 			DateTime ts = DateTime.Now;
 
-			secDelta = ts.Second - dt.Second;
+			secDelta = (int)(ts.Ticks / TimeSpan.TicksPerSecond - dt.Ticks / TimeSpan.TicksPerSecond);
 
 			if (secDelta == 0)
 			{
-				DateTime tm = DateTime.Now;
-				return tm.Millisecond - dt.Millisecond;
+				return ts.Millisecond - dt.Millisecond;
 			}
 			else
 				if (secDelta > 0)
-					return secDelta*1000 + (DateTime.Now.Millisecond - dt.Millisecond);
+					return secDelta*1000 + (ts.Millisecond - dt.Millisecond);
 
 			// As in StopTimer, -1 marks a negative seconds delta.
 			return -1;
@@ -89,7 +88,8 @@ namespace MyDebug
 
 		internal static void Release()
 		{
-
+			// Flushes and closes every listener, the file writers of InitializeDebugger with them.
+			Trace.Close();
 		}
     }
 }

@@ -245,7 +245,7 @@ namespace StorageClasses
 
       internal void Serialize()
       {
-        FileStream fs;
+        FileStream fs = null;
         BinaryFormatter bf = new BinaryFormatter();
 
         try
@@ -279,6 +279,7 @@ namespace StorageClasses
         }
         catch(Exception exct)
         {
+          if (fs != null) fs.Close();
           InteropHelper.NativeMB(exct.Message, 0, "Serialization", IntPtr.Zero);
         }
 
@@ -287,6 +288,8 @@ namespace StorageClasses
 
      internal void Deserialize()
       {
+        FileStream fs = null;
+
         try
         {
           string myDocum = AppDataFolder;
@@ -295,8 +298,6 @@ namespace StorageClasses
           {
             Directory.CreateDirectory(myDocum + "/Organizer");
           }
-
-          FileStream fs;
 
           if (File.Exists(myDocum + "/Organizer/organizer.avdb"))
           {  fs = new FileStream(myDocum + "/Organizer/organizer.avdb",
@@ -346,8 +347,7 @@ namespace StorageClasses
         }
         else
         {
-          mediaDB = new MediaStorage();
-          AssignDB();
+          // Without saved playlists the loaded library stays, with its Default playlist.
           fs.Close();
           return;
         }
@@ -360,6 +360,7 @@ namespace StorageClasses
         }
         catch(Exception exct)
         {
+          if (fs != null) fs.Close();
           InteropHelper.NativeMB(exct.Message, 0, "AV Organizer", IntPtr.Zero);
           mediaDB = new MediaStorage();
           AssignDB();

@@ -324,6 +324,13 @@ namespace GarmeNo.Tests
       Assert.Equal(new[] { "Beta", "Gamma" }, host.Titles());
       host.Select("All Music");
       Assert.Equal(3, host.List.VirtualListSize);
+
+      // Without the playlists file the library still loads.
+      host.Dispose();
+      File.Delete(Path.Combine(OrganizerHost.DataDir, "Organizer/plbase.avpl"));
+      host = new OrganizerHost(freshData: false);
+      host.Select("All Music");
+      Assert.Equal(3, host.List.VirtualListSize);
     }
 
     [Fact]
