@@ -41,6 +41,7 @@ namespace GarmeNo
                 Pen p = new Pen(SkinInfo.CurrentSkin.BtnHighLightColor, 1);
                 p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 e.Graphics.DrawRectangle(p, this.ContentRectangle);
+                p.Dispose();
             }
             else
             {
@@ -52,8 +53,8 @@ namespace GarmeNo
 
                 underlinetFont = new Font(this.Font, FontStyle.Underline);
 
-            // Each '&' starts a segment whose first character is the mnemonic; a segment after a
-            // trailing '&' is empty and Substring(0, 1) throws on it.
+            // Each '&' starts a segment whose first character is the mnemonic; an empty segment,
+            // from a doubled or trailing '&', has none and is skipped.
             string[] parts = this.Text.Split('&');
             // Text starts 24 pixels in, leaving room for the image margin.
             float start = 24;
@@ -64,6 +65,7 @@ namespace GarmeNo
 
             for (int i = 1; i < parts.Length; i++)
             {
+                if (parts[i].Length == 0) continue;
                 e.Graphics.DrawString(parts[i].Substring(0, 1), underlinetFont, textBrush, start, (this.ContentRectangle.Height - (int)this.Font.SizeInPoints) / 2);
                 start += e.Graphics.MeasureString(parts[i].Substring(0, 1), underlinetFont).Width;
                 // Drawn 3 pixels left to close the gap after the underlined letter.
@@ -87,7 +89,12 @@ namespace GarmeNo
                 e.Graphics.DrawLine(p, e.ClipRectangle.Width - 15, this.ContentRectangle.Height / 2 - 4, e.ClipRectangle.Width - 15, this.ContentRectangle.Height / 2 + 4);
                 e.Graphics.DrawLine(p, e.ClipRectangle.Width - 15, this.ContentRectangle.Height / 2 - 4, e.ClipRectangle.Width - 9, this.ContentRectangle.Height / 2);
                 e.Graphics.DrawLine(p, e.ClipRectangle.Width - 15, this.ContentRectangle.Height / 2 + 4, e.ClipRectangle.Width - 9, this.ContentRectangle.Height / 2);
+                p.Dispose();
             }
+
+            b.Dispose();
+            textBrush.Dispose();
+            underlinetFont.Dispose();
 
         }
 

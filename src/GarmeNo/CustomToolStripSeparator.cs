@@ -17,6 +17,8 @@ namespace GarmeNo
             Pen p = new Pen( SkinInfo.CurrentSkin.BtnHighLightColor, 2);
 
             e.Graphics.DrawLine(p, 0, e.ClipRectangle.Height / 2, e.ClipRectangle.Width, e.ClipRectangle.Height / 2);
+            b.Dispose();
+            p.Dispose();
 
         }
     }

@@ -22,12 +22,13 @@ namespace GarmeNo
 		}
 
 		public static void InitializeDictionary() {
+			IntPtr tempBuffer = IntPtr.Zero;
 			try {
 				// The zero-filled 150-char string sizes the one native buffer reused for every
 				// skin string lookup.
 				string tempStr = new string('\0',150);
 				string returnStr = "";
-				IntPtr tempBuffer = InteropHelper.StringToCharPtr(tempStr);
+				tempBuffer = InteropHelper.StringToCharPtr(tempStr);
 				// Loads IDs 2201 through 2327; an ID whose lookup returns zero is skipped and
 				// keeps no entry.
 				for(int i = 2201; i < 2328; i++) {
@@ -37,11 +38,13 @@ namespace GarmeNo
 						localDict[(StringIDs)i] = returnStr;
 					}
 				}
-				Marshal.FreeHGlobal(tempBuffer);
 				dictLoaded = true;
 			}
 			catch(Exception ex) {
 				InteropHelper.NativeMB(ex.Message, 0, "Error in INITDict", IntPtr.Zero);
+			}
+			finally {
+				Marshal.FreeHGlobal(tempBuffer);
 			}
 		}
 

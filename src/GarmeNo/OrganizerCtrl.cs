@@ -641,6 +641,8 @@ namespace GarmeNo
 
                     }
 
+                    SkinReader.Close();
+
                     // Runs after the whole file, so it sees the dialog path and border widths
                     // whatever their order in the file.
                     SkinInfo.CurrentSkin.SplitDialogBitmap();
@@ -702,9 +704,17 @@ namespace GarmeNo
                 {
                     // 1 create regex
 
-                    this.filter = new Regex(request, RegexOptions.Compiled
-                                                    | RegexOptions.Singleline
-                                                    | RegexOptions.IgnoreCase);
+                    // A request that is no valid pattern, such as "e (1", is matched as plain text.
+                    try
+                    {
+                        this.filter = new Regex(request, RegexOptions.Compiled
+                                                        | RegexOptions.Singleline
+                                                        | RegexOptions.IgnoreCase);
+                    }
+                    catch (ArgumentException)
+                    {
+                        this.filter = new Regex(Regex.Escape(request), RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+                    }
 
                     // 2 filter all items
 
@@ -1504,13 +1514,13 @@ namespace GarmeNo
                 }
 
                 /// <summary>
-                /// DoAction runs on its own thread, so the storage's event call returns without
-                /// waiting for the UI thread's Invoke.
+                /// The job's start is marked at once, so it always comes before the end. The end runs
+                /// on its own thread, so the storage's event call returns without waiting for the UI
+                /// thread's Invoke.
                 /// </summary>
                 private void SC_WorkIsQueued()
                 {
-                    Thread act = new Thread(new ParameterizedThreadStart(this.DoAction));
-                    act.Start(true);
+                    this.DoAction(true);
                 }
 
                 private void SC_WorkIsDone()
@@ -1689,7 +1699,7 @@ namespace GarmeNo
                             this.libraryTreeView.Sort();
 
                             libraryTreeView.SelectedNode = newNode;
-
+                            this.isLibraryChanged = true;
 
                         }
 
@@ -2112,8 +2122,9 @@ namespace GarmeNo
 
             private void searchRequestTB_ModifiedChanged(object sender, EventArgs e)
             {
-                this.filterEnabled = true;
-                this.tempListLength = 0;
+                // Filter mode goes with a filtered list: a box that was reset has none.
+                this.filterEnabled = this.tempStorage != null;
+                this.tempListLength = this.filterEnabled ? this.tempStorage.Count : 0;
             }
 
             /// <summary>
@@ -2270,6 +2281,9 @@ namespace GarmeNo
                     {
                         foreach (string fileName in openFileDlg.FileNames)
                         {
+                            // A playlist can be switched to and filled only once the job before has ended.
+                            while (this.actionIsStarted) { Application.DoEvents(); Thread.Sleep(10); }
+
                             switch (Path.GetExtension(fileName))
                             {
                                 case ".m3u":    this.AddNewPL(Path.GetFileNameWithoutExtension(fileName));
@@ -2409,7 +2423,7 @@ namespace GarmeNo
 
                 /// <summary>
                 /// Returns false when a job runs, when both files exist and nothing has changed
-                /// since the last export, or when a file cannot be opened. fileDB.dat is written
+                /// since the last export, or when a file cannot be opened or written. fileDB.dat is written
                 /// first; if that fails, playlists.xml is not touched. The output is
                 /// &lt;library&gt;&lt;catalog Name&gt;&lt;folder Name&gt;&lt;playlist Name&gt;&lt;t
                 /// id/&gt;..., with user playlists directly under their catalog. Names are the
@@ -2516,7 +2530,9 @@ namespace GarmeNo
                     }
                     catch (Exception ee)
                     {
+                        writer.Close();
                         InteropHelper.NativeMB(ee.Message, 0, "AV Library ERROR", this.Handle);
+                        return false;
                     }
 
                     this.isLibraryChanged = false;
@@ -3426,7 +3442,7 @@ namespace GarmeNo
                             string[] buffer = fileNamesBuffer.ToArray();
 
                             string res = CreateUPL();
-                            if (res == null) return;
+                            if (string.IsNullOrEmpty(res)) return;
 
                             ThreadInfo threadInfo = new ThreadInfo(buffer, 0);
 

@@ -215,36 +215,38 @@ namespace GarmeNo
                  return;
             // Slices come from the image file, not from DialogSkin, so the four border sizes must
             // be set first and must fit inside the image, or Clone throws.
-            Bitmap original = new Bitmap(this.dialogImageFileName);
-            int w = original.Width;
-            int h = original.Height;
-            // Example: a 100x80 image with left 10, right 12, top 20 and bottom 8 gives a 78x20
-            // header at (10,0), 10x52 and 12x52 side borders starting at y 20, and a 78x52
-            // background at (10,20).
-            this.dialogHeaderLeftAngle  = original.Clone(new Rectangle(0     ,0       ,this.tE_LeftWidth,this.tE_TopHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            this.dialogHeaderRightAngle = original.Clone(new Rectangle(w-this.tE_RightWidth,0       ,this.tE_RightWidth,this.tE_TopHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            this.dialogHeader           = original.Clone(new Rectangle(this.tE_LeftWidth ,0       ,w - this.tE_RightWidth - this.tE_LeftWidth, this.tE_TopHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            using (Bitmap original = new Bitmap(this.dialogImageFileName))
+            {
+                int w = original.Width;
+                int h = original.Height;
+                // Example: a 100x80 image with left 10, right 12, top 20 and bottom 8 gives a 78x20
+                // header at (10,0), 10x52 and 12x52 side borders starting at y 20, and a 78x52
+                // background at (10,20).
+                this.dialogHeaderLeftAngle  = original.Clone(new Rectangle(0     ,0       ,this.tE_LeftWidth,this.tE_TopHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogHeaderRightAngle = original.Clone(new Rectangle(w-this.tE_RightWidth,0       ,this.tE_RightWidth,this.tE_TopHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogHeader           = original.Clone(new Rectangle(this.tE_LeftWidth ,0       ,w - this.tE_RightWidth - this.tE_LeftWidth, this.tE_TopHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
-            this.dialogVerticalLBorder  = original.Clone(new Rectangle(0                 , this.tE_TopHeight, this.tE_LeftWidth , h - this.tE_TopHeight - this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            this.dialogHorizontalBorder = original.Clone(new Rectangle(this.tE_LeftWidth , h - this.tE_BottomHeight, w - this.tE_LeftWidth- this.tE_RightWidth, this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb); 
-            this.dialogVerticalRBorder  = original.Clone(new Rectangle(w-this.tE_RightWidth, this.tE_TopHeight, this.tE_RightWidth , h - this.tE_TopHeight - this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogVerticalLBorder  = original.Clone(new Rectangle(0                 , this.tE_TopHeight, this.tE_LeftWidth , h - this.tE_TopHeight - this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogHorizontalBorder = original.Clone(new Rectangle(this.tE_LeftWidth , h - this.tE_BottomHeight, w - this.tE_LeftWidth- this.tE_RightWidth, this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb); 
+                this.dialogVerticalRBorder  = original.Clone(new Rectangle(w-this.tE_RightWidth, this.tE_TopHeight, this.tE_RightWidth , h - this.tE_TopHeight - this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             
-            this.dialogLeftCorner       = original.Clone(new Rectangle(0                 , h - this.tE_BottomHeight, this.tE_LeftWidth, this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            this.dialogRightCorner      = original.Clone(new Rectangle(w - this.tE_RightWidth, h - this.tE_BottomHeight, this.tE_RightWidth, this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogLeftCorner       = original.Clone(new Rectangle(0                 , h - this.tE_BottomHeight, this.tE_LeftWidth, this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                this.dialogRightCorner      = original.Clone(new Rectangle(w - this.tE_RightWidth, h - this.tE_BottomHeight, this.tE_RightWidth, this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
-            // The centre background is the area the four borders leave over; TECaptionHeight plays
-            // no part in the slicing.
-            this.dialogBackground = original.Clone(new Rectangle(this.tE_LeftWidth, this.tE_TopHeight,
-                                                                 w  - this.tE_RightWidth - this.tE_LeftWidth, h - this.tE_TopHeight - this.tE_BottomHeight),
-                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                // The centre background is the area the four borders leave over; TECaptionHeight plays
+                // no part in the slicing.
+                this.dialogBackground = original.Clone(new Rectangle(this.tE_LeftWidth, this.tE_TopHeight,
+                                                                     w  - this.tE_RightWidth - this.tE_LeftWidth, h - this.tE_TopHeight - this.tE_BottomHeight),
+                    System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            }
 
 
         }

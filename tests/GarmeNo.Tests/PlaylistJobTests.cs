@@ -275,6 +275,24 @@ namespace GarmeNo.Tests
       Open(pls);
       Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, host.Titles());
       Assert.Equal(new[] { "Default", "Rock" }, Names(host.Node("My Playlists")));
+
+      // Several files chosen at once in the toolbar's dialog: each fills its own playlist.
+      string jazz = Path.Combine(dir, "Jazz.pls"), pop = Path.Combine(dir, "Pop.m3u");
+      File.WriteAllText(jazz, "[playlist]\nFile1=" + B + "\nNumberOfEntries=1\n");
+      File.WriteAllText(pop, A + "\n" + C + "\n");
+      host.OnDialog = f =>
+      {
+        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+        OpenFileDialog dlg = host.Get<OpenFileDialog>("openFileDlg");
+        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dlg)).Text = "\"" + jazz + "\" \"" + pop + "\"";
+        ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dlg)).PerformClick();
+      };
+      host.Click("openPlBTN");
+      host.WaitIdle();
+      host.Select("My Playlists", "Jazz");
+      Assert.Equal(new[] { "Beta" }, host.Titles());
+      host.Select("My Playlists", "Pop");
+      Assert.Equal(new[] { "Alpha", "Gamma" }, host.Titles());
     }
 
     [Fact]
@@ -306,7 +324,7 @@ namespace GarmeNo.Tests
     [Fact]
     public void Job12_FilterMatchesTitleAndArtistIgnoringCase()
     {
-      host.Add(A, B, C);
+      host.Add(A, B, C, Track("d.mp3", "Live (1999)", "Dan", 1999, 2));
       ToolStripTextBox search = host.Get<ToolStripTextBox>("searchRequestTB");
 
       search.Text = "ann";
@@ -317,7 +335,19 @@ namespace GarmeNo.Tests
       Assert.Equal(new[] { "Beta" }, host.Titles());
       search.Text = "";
       OrganizerHost.Pump();
-      Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, host.Titles());
+      Assert.Equal(new[] { "Alpha", "Beta", "Gamma", "Live (1999)" }, host.Titles());
+
+      // Text that is no valid pattern is looked for as it is.
+      search.Text = "e (1";
+      OrganizerHost.Pump();
+      Assert.Equal(new[] { "Live (1999)" }, host.Titles());
+      // The box's modified flag going back to false when it is reset, as the platform reports it,
+      // leaves the whole list shown.
+      search.Modified = true;
+      search.Text = "";
+      search.Modified = false;
+      OrganizerHost.Pump();
+      Assert.Equal(new[] { "Alpha", "Beta", "Gamma", "Live (1999)" }, host.Titles());
     }
 
     [Fact]

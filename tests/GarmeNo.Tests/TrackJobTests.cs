@@ -166,10 +166,10 @@ namespace GarmeNo.Tests
     {
       AddThree();
       host.SelectRows(0, 2);
-      host.OnDialog = NamePlaylist("Mix");
+      host.OnDialog = NamePlaylist("Mix &");   // a trailing '&' marks no letter in the submenu
       host.Click("addItemsToNewPlaylistToolStripMenuItem");
       host.WaitIdle();
-      Assert.Equal(host.Node("My Playlists", "Mix"), host.Tree.SelectedNode);
+      Assert.Equal(host.Node("My Playlists", "Mix &"), host.Tree.SelectedNode);
       Assert.Equal(new[] { "Alpha", "Gamma" }, host.Titles());
       host.Select("My Playlists", "Default");
       host.SelectRows(1);
@@ -177,11 +177,12 @@ namespace GarmeNo.Tests
       ToolStripMenuItem existing = host.Get<ToolStripMenuItem>("addItemsIntoExistingPlaylistToolStripMenuItem");
       menu.Show(host.List, 5, 5);
       existing.ShowDropDown();   // its Opening lists the playlists
-      ToolStripItem mix = existing.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Mix");
+      OrganizerHost.Pump();
+      ToolStripItem mix = existing.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Mix &");
       menu.Close();
       mix.PerformClick();
       host.WaitIdle();
-      Assert.Equal(host.Node("My Playlists", "Mix"), host.Tree.SelectedNode);
+      Assert.Equal(host.Node("My Playlists", "Mix &"), host.Tree.SelectedNode);
       Assert.Equal(new[] { "Beta", "Alpha", "Gamma" }, host.Titles());
     }
 
@@ -347,6 +348,13 @@ namespace GarmeNo.Tests
       Assert.Equal(tracks, paths("Default"));
       Assert.Equal(new[] { tracks[0], tracks[2] }, paths("Ann"));
       Assert.Equal(new[] { tracks[1] }, paths("2002"));
+
+      // A playlist made by double-clicking under My Playlists is exported too.
+      host.OnDialog = NamePlaylist("Mix");
+      host.Call("libraryTreeView_NodeMouseDoubleClick", host.Tree, new TreeNodeMouseClickEventArgs(host.Node("My Playlists", "Default"), MouseButtons.Left, 2, 0, 0));
+      Assert.True(organizer.MakeCatalogXML(true));
+      xml = XDocument.Load(Path.Combine(OrganizerHost.DataDir, "playlists.xml"));
+      Assert.Empty(paths("Mix"));
     }
 
     private void Filter(string text) { host.Get<ToolStripTextBox>("searchRequestTB").Text = text; OrganizerHost.Pump(); }
