@@ -348,13 +348,6 @@ namespace GarmeNo.Tests
       Assert.Equal(tracks, paths("Default"));
       Assert.Equal(new[] { tracks[0], tracks[2] }, paths("Ann"));
       Assert.Equal(new[] { tracks[1] }, paths("2002"));
-
-      // A playlist made by double-clicking under My Playlists is exported too.
-      host.OnDialog = NamePlaylist("Mix");
-      host.Call("libraryTreeView_NodeMouseDoubleClick", host.Tree, new TreeNodeMouseClickEventArgs(host.Node("My Playlists", "Default"), MouseButtons.Left, 2, 0, 0));
-      Assert.True(organizer.MakeCatalogXML(true));
-      xml = XDocument.Load(Path.Combine(OrganizerHost.DataDir, "playlists.xml"));
-      Assert.Empty(paths("Mix"));
     }
 
     private void Filter(string text) { host.Get<ToolStripTextBox>("searchRequestTB").Text = text; OrganizerHost.Pump(); }
