@@ -61,10 +61,10 @@ namespace GarmeNo
         /// Shuffle history of chosen indices, and the position in it. Reset on every playlist
         /// switch.
         /// </summary>
-        private List<int> playbackInf = new List<int>();
+        private List<int> shuffleHistory = new List<int>();
 
         private ListViewItem nowPlayingItem = null;
-        private int playbackInt = 0;
+        private int shufflePos = 0;
         private int toPlayItemIdx = 0;
         /// <summary>
         /// -1 means no row is marked as playing or focused.
@@ -889,16 +889,16 @@ namespace GarmeNo
                 /// </summary>
                 private void AutoCreatePL(string plname)
                 {
-                    string newName = "";
+                    string suffix = "";
                     int num = 1;
 
-                    while (this.SC.PlExists(plname + newName, PlayListMode._USER_DEFINED))
+                    while (this.SC.PlExists(plname + suffix, PlayListMode._USER_DEFINED))
                     {
-                        newName = " (" + num.ToString() + ")";
+                        suffix = " (" + num.ToString() + ")";
                         num++;
                     }
 
-                    AddNewPL(plname + newName);
+                    AddNewPL(plname + suffix);
                 }
 
                 /// <summary>
@@ -911,8 +911,8 @@ namespace GarmeNo
                 {
                     try
                     {
-                        this.playbackInt = 0;
-                        this.playbackInf.Clear();
+                        this.shufflePos = 0;
+                        this.shuffleHistory.Clear();
 
                         if (this.actionIsStarted) return;
 
@@ -1125,8 +1125,8 @@ namespace GarmeNo
 
                 /// <summary>
                 /// Only chooses toPlayItemIdx; marking and playback are left to the caller (see
-                /// Mark and GetCurrentTrack). In shuffle mode playbackInf is the history of picks
-                /// and playbackInt the position in it. At the end of the history a new random pick
+                /// Mark and GetCurrentTrack). In shuffle mode shuffleHistory is the history of picks
+                /// and shufflePos the position in it. At the end of the history a new random pick
                 /// is appended. After stepping back with PlayPreviousTrack it walks forward again:
                 /// history [4,9,2] at position 0 gives 9 and moves to position 1.
                 /// </summary>
@@ -1134,17 +1134,17 @@ namespace GarmeNo
                 {
                     if (this.isShuffle)
                     {
-                        if ((playbackInf.Count == 0) || (playbackInf.Count - 1 == playbackInt))
+                        if ((shuffleHistory.Count == 0) || (shuffleHistory.Count - 1 == shufflePos))
                         {
                             Random rand = new Random();
 
                             toPlayItemIdx = rand.Next(0, this.playListView.VirtualListSize);
-                            playbackInf.Add(toPlayItemIdx);
-                            playbackInt = playbackInf.Count - 1;
+                            shuffleHistory.Add(toPlayItemIdx);
+                            shufflePos = shuffleHistory.Count - 1;
                         }
                         else
                         {
-                            toPlayItemIdx = playbackInf[++playbackInt];
+                            toPlayItemIdx = shuffleHistory[++shufflePos];
                         }
 
                     }
@@ -1195,7 +1195,7 @@ namespace GarmeNo
                    
                     if (this.isShuffle)
                     {
-                        if ((playbackInf.Count == 0) || (playbackInf.Count - 1 == 0))
+                        if ((shuffleHistory.Count == 0) || (shuffleHistory.Count - 1 == 0))
                         {
                             Random rand = new Random();
 
@@ -1203,9 +1203,9 @@ namespace GarmeNo
                         }
                         else
                         {
-                            if (playbackInt - 1 >= 0) playbackInt--;
+                            if (shufflePos - 1 >= 0) shufflePos--;
 
-                            toPlayItemIdx = playbackInf[playbackInt];
+                            toPlayItemIdx = shuffleHistory[shufflePos];
 
                             
                         }
@@ -1469,11 +1469,11 @@ namespace GarmeNo
                         {
                             while(!reader.EndOfStream)
                             {
-                                string plsLine = reader.ReadLine();
+                                string m3uLine = reader.ReadLine();
 
-                                if (!plsLine.Equals(string.Empty) && plsLine[0] != '#')
+                                if (!m3uLine.Equals(string.Empty) && m3uLine[0] != '#')
                                 {
-                                    buffer.Add(plsLine);
+                                    buffer.Add(m3uLine);
                                 }
                             }
                             reader.Close();
@@ -3253,7 +3253,7 @@ namespace GarmeNo
 
                     if (this.m_cache != null)
                     {
-                        int frstvis = this.m_cache.Length;
+                        int cachedCount = this.m_cache.Length;
                         int frstidx = this.m_cache[0].Index;
 
                         this.ClearCache();
@@ -3266,14 +3266,14 @@ namespace GarmeNo
                                 this.playListView.VirtualListSize = this.SC.GetPlayListIndexCount();
                         }
 
-                        while (frstidx + frstvis > this.playListView.VirtualListSize)
+                        while (frstidx + cachedCount > this.playListView.VirtualListSize)
                         {
 
-                            frstvis--;
+                            cachedCount--;
                         }
 
 
-                        playListView.RedrawItems(frstidx, frstidx + frstvis-1, false);
+                        playListView.RedrawItems(frstidx, frstidx + cachedCount-1, false);
 
                         if (this.activeItemIdx >= 0 && this.playListView.VirtualListSize > this.activeItemIdx)
                             this.GetItem(this.activeItemIdx).Selected = true;

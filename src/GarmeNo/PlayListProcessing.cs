@@ -183,15 +183,15 @@ namespace StorageClasses
 
     internal bool CleanNE()
     {
-      bool bGlobal = false; 
+      bool anyRemoved = false; 
       for (int i = (items.Count-1); i >= 0; i--)
       {
         MediaImport.AudioFile af = items[i].Tag as MediaImport.AudioFile;
         if (af.IsActual == false)
         { RemoveAt(i,af);
-          if (!bGlobal) bGlobal = true; }
+          if (!anyRemoved) anyRemoved = true; }
       }
-      return bGlobal;
+      return anyRemoved;
     }
 
     internal DispInfo GetInfo()

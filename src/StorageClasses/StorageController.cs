@@ -250,14 +250,14 @@ namespace StorageClasses
 
         try
         {
-          string myDocum = AppDataFolder;
+          string dataDir = AppDataFolder;
 
-          if(!Directory.Exists(myDocum+"/Organizer"))
+          if(!Directory.Exists(dataDir+"/Organizer"))
           {
-            Directory.CreateDirectory(myDocum+"/Organizer");
+            Directory.CreateDirectory(dataDir+"/Organizer");
           }
 
-          fs = new FileStream(myDocum+"/Organizer/plbase.avpl",
+          fs = new FileStream(dataDir+"/Organizer/plbase.avpl",
             FileMode.Create, FileAccess.Write, FileShare.None);
 
           SerializablePlayListBase p;
@@ -270,7 +270,7 @@ namespace StorageClasses
 
           mediaDB.ActivatePL("Default", PlayListMode._USER_DEFINED);
 
-          fs = new FileStream(myDocum + "/Organizer/organizer.avdb",
+          fs = new FileStream(dataDir + "/Organizer/organizer.avdb",
             FileMode.Create, FileAccess.Write, FileShare.None);
 
           bf.Serialize(fs, mediaDB.GetBaseForSerialization());
@@ -292,15 +292,15 @@ namespace StorageClasses
 
         try
         {
-          string myDocum = AppDataFolder;
+          string dataDir = AppDataFolder;
       
-          if (!Directory.Exists(myDocum + "/Organizer"))
+          if (!Directory.Exists(dataDir + "/Organizer"))
           {
-            Directory.CreateDirectory(myDocum + "/Organizer");
+            Directory.CreateDirectory(dataDir + "/Organizer");
           }
 
-          if (File.Exists(myDocum + "/Organizer/organizer.avdb"))
-          {  fs = new FileStream(myDocum + "/Organizer/organizer.avdb",
+          if (File.Exists(dataDir + "/Organizer/organizer.avdb"))
+          {  fs = new FileStream(dataDir + "/Organizer/organizer.avdb",
               FileMode.Open, FileAccess.Read, FileShare.None);
         }
           else
@@ -341,8 +341,8 @@ namespace StorageClasses
         }
         fs.Close();
 
-        if (File.Exists(myDocum + "/Organizer/plbase.avpl"))
-        {  fs = new FileStream(myDocum + "/Organizer/plbase.avpl",
+        if (File.Exists(dataDir + "/Organizer/plbase.avpl"))
+        {  fs = new FileStream(dataDir + "/Organizer/plbase.avpl",
             FileMode.Open, FileAccess.Read, FileShare.None);
         }
         else
@@ -397,7 +397,7 @@ namespace StorageClasses
         return mediaDB.GetCurrentPL().GetInfo();
       }
 
-      internal long GetTotalSizeInMBytes()
+      internal long GetTotalSizeInBytes()
       {
         long i = 0;
         MediaImport.AudioFile af;
