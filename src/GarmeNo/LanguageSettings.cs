@@ -27,15 +27,13 @@ namespace GarmeNo
 				// The zero-filled 150-char string sizes the one native buffer reused for every
 				// skin string lookup.
 				string tempStr = new string('\0',150);
-				string returnStr = "";
 				tempBuffer = InteropHelper.StringToCharPtr(tempStr);
 				// Loads IDs 2201 through 2327; an ID whose lookup returns zero is skipped and
 				// keeps no entry.
 				for(int i = 2201; i < 2328; i++) {
 					if(InteropHelper.GetSkinString(i, tempBuffer) != 0) {
-						returnStr = InteropHelper.CharPtrToString(tempBuffer);
 						// A later control in the same process loads the same strings again.
-						localDict[(StringIDs)i] = returnStr;
+						localDict[(StringIDs)i] = InteropHelper.CharPtrToString(tempBuffer);
 					}
 				}
 				dictLoaded = true;

@@ -1876,9 +1876,7 @@ namespace GarmeNo
 
                         if (openFileDlg.ShowDialog() == DialogResult.OK)
                         {
-                            string[] dialogResult = openFileDlg.FileNames;
-
-                            QueueUserWork(new ParameterizedThreadStart(this.SC.AddingThreadAction), dialogResult);
+                            QueueUserWork(new ParameterizedThreadStart(this.SC.AddingThreadAction), openFileDlg.FileNames);
                         }
                     }
                     else
@@ -2151,7 +2149,7 @@ namespace GarmeNo
             {
                 if (this.libraryTreeView.SelectedNode != null)
                 {
-                    if ((PlayListMode)((TreeNode)e.Node).Tag == PlayListMode._USER_DEFINED)
+                    if ((PlayListMode)e.Node.Tag == PlayListMode._USER_DEFINED)
                     {
                         if (!e.Node.IsEditing) e.CancelEdit = false;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
@@ -337,7 +336,7 @@ namespace GarmeNo
             if (index < VirtualListSize &&
                  this.IsHandleCreated)
             {
-                InteropHelper.SendMsg(new HandleRef(this, this.Handle).Handle, 4115, index, 0);
+                InteropHelper.SendMsg(this.Handle, 4115, index, 0);
             }
         }
         /// <summary>

@@ -67,9 +67,9 @@ namespace MediaImport
                 // minutes are never padded or wrapped into hours.
                 int seconds = value % 60;
                 if(seconds / 10 > 0)
-                    this.lengthStr = String.Format("{0}:{1}",(int)(value / 60), (int)(seconds));
+                    this.lengthStr = String.Format("{0}:{1}", value / 60, seconds);
                 else
-                    this.lengthStr = String.Format("{0}:0{1}", (int)(value / 60), (int)(seconds));
+                    this.lengthStr = String.Format("{0}:0{1}", value / 60, seconds);
 
             }
         }

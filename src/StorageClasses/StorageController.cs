@@ -260,11 +260,7 @@ namespace StorageClasses
           fs = new FileStream(dataDir+"/Organizer/plbase.avpl",
             FileMode.Create, FileAccess.Write, FileShare.None);
 
-          SerializablePlayListBase p;
-
-          p = mediaDB.ConservePLs();
-
-          bf.Serialize(fs, p);
+          bf.Serialize(fs, mediaDB.ConservePLs());
 
           fs.Close();
 
