@@ -101,7 +101,7 @@ namespace GarmeNo
         internal static string ShortcutToText( Keys shortcutKeys )
         {
             // No keys gives empty text instead of the converter's name for zero.
-            if ((int)shortcutKeys==0)
+            if (shortcutKeys == Keys.None)
                 return string.Empty;
 
             return 

@@ -30,7 +30,7 @@ namespace GarmeNo
 				tempBuffer = InteropHelper.StringToCharPtr(tempStr);
 				// Loads IDs 2201 through 2327; an ID whose lookup returns zero is skipped and
 				// keeps no entry.
-				for(int i = 2201; i < 2328; i++) {
+				for(int i = (int)StringIDs.IDS_AVO_MMCAPTION; i <= (int)StringIDs.IDS_AVO_COPYRIGHT; i++) {
 					if(InteropHelper.GetSkinString(i, tempBuffer) != 0) {
 						// A later control in the same process loads the same strings again.
 						localDict[(StringIDs)i] = InteropHelper.CharPtrToString(tempBuffer);
